@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the BasePanel behaviour without changes.
+/// </summary>
+public class LevelPicPnl : BasePanel {
+
+}

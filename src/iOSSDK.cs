@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class with only a constructor.
+/// </summary>
+public class iOSSDK
+{
+	public iOSSDK()
+	{
+	}
+}
