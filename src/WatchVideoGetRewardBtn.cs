@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -72,18 +73,41 @@ public class WatchVideoGetRewardBtn : MonoBehaviour
 
     public void OnWatchVideoGetCoinBtnClick()
     {
+        ShowVideo(() => FinishVideoGetCoin("200"));
     }
 
     void FinishVideoGetCoin(string coinsNum)
     {
+        if (FinishVideoGetCoinEvent != null)
+        {
+            FinishVideoGetCoinEvent(int.Parse(coinsNum));
+        }
     }
 
     public void OnWatchVideoGetCoinBtnClick2()
     {
+        ShowVideo(() => FinishVideoGetCoin2(PlayerPrefs.GetInt("CoinsThisTurn").ToString()));
     }
 
     void FinishVideoGetCoin2(string coinsNum)
     {
+        FinishVideoGetCoin(coinsNum);
+        if (FinishVideoEvent != null)
+        {
+            FinishVideoEvent();
+        }
+    }
+
+    void ShowVideo(Action onFinished)
+    {
+        mayShowRating();
+        if (!Advertisement.Instance.IsRewardedVideoReady())
+        {
+            NoAdsSetGray();
+            return;
+        }
+        SetColorBackWhenGetAds();
+        Advertisement.Instance.ShowRewardedVideo(onFinished);
     }
 
 }

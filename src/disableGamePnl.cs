@@ -5,13 +5,15 @@ public class disableGamePnl : MonoBehaviour {
     public CanvasGroup gamePnl;
 
     /// <summary>
-    /// Both methods are empty, so gamePnl is never changed through them.
+    /// Pausing stops the game panel blocking raycasts and resuming turns it back on.
     /// </summary>
     public void gamePnlUnblocksRaycasts()
     {
+        gamePnl.blocksRaycasts = false;
     }
     public void gamePnlBlocksRaycasts()
     {
+        gamePnl.blocksRaycasts = true;
     }
 
 }
