@@ -133,9 +133,9 @@ public class Demo
 
     private static WatchVideoGetRewardBtn CoinVideoBtn(GameObject parent, string name, RatingPnl rating, Action<WatchVideoGetRewardBtn> onClick)
     {
-        Button button = Btn(parent, name, null);
-        WatchVideoGetRewardBtn video = button.gameObject.AddComponent<WatchVideoGetRewardBtn>();
-        button.onClick.AddListener(() => onClick(video));
+        WatchVideoGetRewardBtn video = null;
+        Button button = Btn(parent, name, () => onClick(video));
+        video = button.gameObject.AddComponent<WatchVideoGetRewardBtn>();
         video.ratingPnl = rating;
         video.coinIconForPriceImg = Picture(button.gameObject, "CoinIcon", "coin");
         video.videoRewardNumTxt = Label(button.gameObject, "RewardTxt", "");

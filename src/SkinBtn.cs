@@ -52,7 +52,7 @@ public class SkinBtn : MonoBehaviour
                     CostCoinEvent(_clickedSkinPrice);
                 }
                 //设置皮肤解封
-                PlayerPrefs.SetInt("SkinBtnLockState", PlayerPrefs.GetInt("SkinBtnLockState") | (1 << _clickedSkinBtnIndex));
+                PlayerPrefs.SetInt("SkinBtnLockState", PlayerPrefs.GetInt("SkinBtnLockState", 1) | (1 << _clickedSkinBtnIndex));
 
                 ShowSkinBtnAccordingThisBtnState();
             
