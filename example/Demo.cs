@@ -38,12 +38,10 @@ public class Demo
             case "tap" when arg == "": Engine.Tap(); break;
             case "tap": return Tap(arg);
             case "back": Engine.Back(); break;
-            case "touch":
-                string[] names = arg.Split(' ');
-                GameObject.Find(names[0]).SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find(names[1])));
-                Engine.Frame();
+            case "touch": return Touch(arg.Split(' '));
+            case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+                Engine.Run(seconds);
                 break;
-            case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
             case "quit": Application.Quit(); break;
             case "": break;
             default: return "commands: show, tap NAME, tap, back, touch A B, wait S, quit\n";
@@ -57,6 +55,15 @@ public class Demo
         if (button == null) return "no button " + name + " on screen\n";
         if (!button.IsInteractable()) return name + " is greyed\n";
         button.onClick.Invoke();
+        Engine.Frame();
+        return "";
+    }
+
+    private static string Touch(string[] names)
+    {
+        GameObject a = GameObject.Find(names[0]), b = GameObject.Find(names.Length > 1 ? names[1] : "");
+        if (a == null || b == null) return "touch takes two objects on screen, e.g. touch ball1 ball2\n";
+        a.SendMessage("OnCollisionEnter2D", new Collision2D(b));
         Engine.Frame();
         return "";
     }
