@@ -98,6 +98,7 @@ public class HintPnl : BasePanel {
         WWW localFile = new WWW(Path);
         yield return localFile;
         Texture2D texture = localFile.texture;
+        localFile.Dispose();
         hintImg.texture = texture;
         lastTexture = texture;
         // The cache name is set only after loading ends, so a click during loading starts a second

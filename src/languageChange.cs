@@ -45,17 +45,20 @@ public class languageChange : MonoBehaviour {
 
     private void Awake()
     {
-        // Runs on every launch and overwrites the choice made with LanguageBtn, so it only lasts
-        // until restart.
+        // The system language is the first choice only; later launches keep the one made with
+        // LanguageBtn.
         _language = Application.systemLanguage;
-        // All three Chinese variants map to 1; every other system language maps to 0.
-        if (_language == SystemLanguage.Chinese || _language == SystemLanguage.ChineseSimplified || _language == SystemLanguage.ChineseTraditional)
+        if (!PlayerPrefs.HasKey("language"))
         {
-            PlayerPrefs.SetInt("language", 1);
-        }
-        else
-        {
-            PlayerPrefs.SetInt("language", 0);
+            // All three Chinese variants map to 1; every other system language maps to 0.
+            if (_language == SystemLanguage.Chinese || _language == SystemLanguage.ChineseSimplified || _language == SystemLanguage.ChineseTraditional)
+            {
+                PlayerPrefs.SetInt("language", 1);
+            }
+            else
+            {
+                PlayerPrefs.SetInt("language", 0);
+            }
         }
         // Called directly because the subscription in OnEnable is not relied on for the first
         // refresh.

@@ -13,11 +13,12 @@ using Xunit;
 public class GameTests : IDisposable
 {
     private readonly StringWriter log = new StringWriter();
+    private readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
     private Demo demo;
 
     public GameTests()
     {
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
+        Application.persistentDataPath = data;
         Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         Console.SetOut(log);
         Restart();
@@ -25,7 +26,7 @@ public class GameTests : IDisposable
 
     public void Dispose()
     {
-        Directory.Delete(Application.persistentDataPath, true);
+        Directory.Delete(data, true);
     }
 
     private void Restart(int width = 1080, int height = 1920)
@@ -79,15 +80,19 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void LanguageFollowsTheSystemThenTheLanguageButton()
+    public void LanguageFollowsTheSystemThenTheLanguageButtonAcrossRestarts()
     {
         Environment.SetEnvironmentVariable("LANG", "zh_CN.UTF-8");
+        Application.persistentDataPath = Path.Combine(data, "first-launch");
         Restart();
         Assert.Equal("titleCHN", SpriteOf("TitleImg"));
         Assert.Equal("选择关卡", TextOf("TitleTxt"));
         Run("tap SettingBtn", "tap LanguageBtn");
         Assert.Equal("titleENG", SpriteOf("TitleImg"));
         Assert.Equal("Levels", TextOf("TitleTxt"));
+        Restart();
+        Assert.Equal("titleENG", SpriteOf("TitleImg"));
+        Run("tap SettingBtn");
         Assert.Equal("ENG", GameObject.Find("LanguageBtn").GetComponentInChildren<Text>().text);
         Run("tap LanguageBtn");
         Assert.Equal("tapToStartCHN", SpriteOf("StartBtn"));

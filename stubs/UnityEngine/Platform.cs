@@ -49,6 +49,8 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") =>
             Values().TryGetValue(key, out string v) ? v : defaultValue;
 
+        public static bool HasKey(string key) => Values().ContainsKey(key);
+
         public static void SetInt(string key, int value) => SetString(key, value.ToString());
 
         public static void SetString(string key, string value)

@@ -106,7 +106,7 @@ namespace UnityEngine
     }
 
     /// <summary>Reads a file path or file:// address at once.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         private readonly string path;
 
@@ -124,5 +124,7 @@ namespace UnityEngine
                 return tex;
             }
         }
+
+        public void Dispose() { }
     }
 }
