@@ -13,7 +13,7 @@ public class BallStroke : MonoBehaviour
         if (Input.GetMouseButtonUp(0) && gamePnl.alpha == 1 && gamePnl.blocksRaycasts
             && GetComponent<Rigidbody2D>().bodyType == RigidbodyType2D.Dynamic)
         {
-            SingletonBehaviour<GameMessager>.Instance.GameToUI_GetScoreEvent(1);
+            GameMessager.Instance.GameToUI_GetScoreEvent(1);
             DataController.ballState = DataController.BallState.flight;
         }
     }

@@ -37,6 +37,6 @@ public class GameOverScoreTxt : MonoBehaviour {
             thisText.font = CHNFont;
         }
         // Shows the running total kept in DataController, not a value passed with the event.
-        thisText.text = scoreText + SingletonBehaviour<DataController>.Instance.GamePnlScore;
+        thisText.text = scoreText + DataController.Instance.GamePnlScore;
     }
 }

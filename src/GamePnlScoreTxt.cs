@@ -23,15 +23,15 @@ public class GamePnlScoreTxt : MonoBehaviour {
     {
         // The shared total is changed here, so with this text disabled GetScore events add nothing
         // to the score.
-        SingletonBehaviour<DataController>.Instance.GamePnlScore += score;
+        DataController.Instance.GamePnlScore += score;
 
-        GetComponent<Text>().text = SingletonBehaviour<DataController>.Instance.GamePnlScore.ToString();
+        GetComponent<Text>().text = DataController.Instance.GamePnlScore.ToString();
     }
 
     void ShowGameScoreWhenStartGame()
     {
         // Only redisplays the stored total; resetting it for a new level must happen elsewhere.
-        GetComponent<Text>().text = SingletonBehaviour<DataController>.Instance.GamePnlScore.ToString();
+        GetComponent<Text>().text = DataController.Instance.GamePnlScore.ToString();
 
 
     }

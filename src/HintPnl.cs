@@ -75,7 +75,7 @@ public class HintPnl : BasePanel {
             }
             else
             {
-                SingletonBehaviour<UIMessager>.Instance.OnGamePnlWatchVideoHintBtnClick();
+                UIMessager.Instance.OnGamePnlWatchVideoHintBtnClick();
             }
         }
            

@@ -28,7 +28,7 @@ public class LanguageBtn : MonoBehaviour {
             text.text = "ENG";
             PlayerPrefs.SetInt("language", 0);
         }
-        SingletonBehaviour<UIMessager>.Instance.OnMainMenuPnlLanguageBtnClick();
+        UIMessager.Instance.OnMainMenuPnlLanguageBtnClick();
 
     }
 }

@@ -14,7 +14,7 @@ public class MELoadLevelData : MonoBehaviour
         // No data file means the game is past its last level.
         if (!File.Exists(filePath))
         {
-            SingletonBehaviour<GameMessager>.Instance.GameToUI_LastLevelEvent();
+            GameMessager.Instance.GameToUI_LastLevelEvent();
             return;
         }
 
@@ -34,7 +34,7 @@ public class MELoadLevelData : MonoBehaviour
         GetComponent<LevelOption>().levelName = name;
         // gameState saves the level's best stars under this key.
         PlayerPrefs.SetString("Curlvl", "level" + name + "Best");
-        SingletonBehaviour<DataController>.Instance.GamePnlScore = 0;
+        DataController.Instance.GamePnlScore = 0;
         DataController.ballState = DataController.BallState.ready;
         DataController.gameState = DataController.GameState.Playing;
         Time.timeScale = 1f;

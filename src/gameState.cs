@@ -45,7 +45,7 @@ public class gameState : MonoBehaviour {
     {
         if(collision.gameObject.tag == "ball2"){
             Debug.Log("WIN!");
-            SingletonBehaviour<AudioController>.Instance.PlayWinTouchSoundEffect();
+            AudioController.Instance.PlayWinTouchSoundEffect();
             // Both bodies become Static so they stay in the touching pose until the delayed
             // capture.
             gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
@@ -74,8 +74,8 @@ public class gameState : MonoBehaviour {
             //Stores the info so we can use it for the coins counting (actual adding them to the player)
             PlayerPrefs.SetInt("CoinsThisTurn", totalCoins);
 
-            SingletonBehaviour<GameMessager>.Instance.GameToUI_GetCoinEvent(totalCoins);
-            SingletonBehaviour<GameMessager>.Instance.updateGameWinRating(starrate);
+            GameMessager.Instance.GameToUI_GetCoinEvent(totalCoins);
+            GameMessager.Instance.updateGameWinRating(starrate);
             PlayerPrefs.SetInt("level"+levelOption.levelName+"Pass", 1);
             // The capture rect is worked out now, before the coroutine's delay.
             StartCoroutine(winning(translateRect(ssarea), starrate));
@@ -88,7 +88,7 @@ public class gameState : MonoBehaviour {
             ball2.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
             gamePnl.GetComponent<CanvasGroup>().interactable = false;
 
-            SingletonBehaviour<AudioController>.Instance.PlayLostTouchSoundEffect();
+            AudioController.Instance.PlayLostTouchSoundEffect();
 
             // The spark colour depends on which ball this script is on.
             if(gameObject.tag == "ball1"){
@@ -186,8 +186,8 @@ public class gameState : MonoBehaviour {
         gamePnl.GetComponent<CanvasGroup>().interactable = true;
         // Pauses the game while the game-over UI is shown.
         Time.timeScale = 0f;
-        SingletonBehaviour<GameMessager>.Instance.GameToUI_GameOverEvent();
-        SingletonBehaviour<AudioController>.Instance.PlayGameOverSoundEffect();
+        GameMessager.Instance.GameToUI_GameOverEvent();
+        AudioController.Instance.PlayGameOverSoundEffect();
         screenShot = null;
         Resources.UnloadAsset(screenShot);
     }
@@ -227,8 +227,8 @@ public class gameState : MonoBehaviour {
             StartCoroutine(saveSS(screenShot));
         }
         gamePnl.GetComponent<CanvasGroup>().interactable = true;
-        SingletonBehaviour<GameMessager>.Instance.GameToUI_GameWinEvent();
-        SingletonBehaviour<AudioController>.Instance.PlayGameWinSoundEffect();
+        GameMessager.Instance.GameToUI_GameWinEvent();
+        AudioController.Instance.PlayGameWinSoundEffect();
 
         screenShot = null;
         Resources.UnloadAsset(screenShot);
@@ -241,7 +241,7 @@ public class gameState : MonoBehaviour {
         byte[] bytes = screenShot.EncodeToPNG();
         string filename = Application.persistentDataPath + "/" + levelOption.levelName + ".png";
         File.WriteAllBytes(filename, bytes);
-        SingletonBehaviour<GameMessager>.Instance.updateLevelPickImg(levelOption.levelName);
+        GameMessager.Instance.updateLevelPickImg(levelOption.levelName);
         screenShot1 = null;
         screenShot= null;
         Resources.UnloadUnusedAssets();
