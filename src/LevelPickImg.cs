@@ -80,8 +80,7 @@ public class LevelPickImg : MonoBehaviour {
         string fileName = Application.persistentDataPath + "/" + levelName + ".png";
         if (File.Exists(fileName))
         {
-            string path = fileName;
-            loadPersisImg(path);
+            loadPersisImg(fileName);
         }
         
 
@@ -91,7 +90,7 @@ public class LevelPickImg : MonoBehaviour {
     {
         
             string fileName = Application.persistentDataPath + "/" + levelName + ".png";
-        if (System.IO.File.Exists(fileName))
+        if (File.Exists(fileName))
             {
                 string path = "file://" + fileName;
                 StartCoroutine(loadStreamingImg(path));
@@ -171,14 +170,14 @@ public class LevelPickImg : MonoBehaviour {
         Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, true);
         Color[] rpixels = result.GetPixels(0);
         // Simplifies to 1 / targetWidth, the UV step per output pixel, e.g. 1/154.
-        float incX = (1.0f / (float)source.width) * ((float)source.width / (float)targetWidth);
-        float incY = (1.0f / (float)source.height) * ((float)source.height / (float)targetHeight);
+        float incX = (1.0f / source.width) * ((float)source.width / targetWidth);
+        float incY = (1.0f / source.height) * ((float)source.height / targetHeight);
         for (int px = 0; px < rpixels.Length; px++)
         {
             // px is a row-major index into the result: column px % targetWidth, row px /
             // targetWidth.
             rpixels[px] = source.GetPixelBilinear(incX * ((float)px % targetWidth),
-                                                   incY * ((float)Mathf.Floor(px / targetWidth)));
+                                                   incY * Mathf.Floor(px / targetWidth));
         }
         result.SetPixels(rpixels, 0);
         result.Apply();

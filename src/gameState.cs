@@ -261,7 +261,7 @@ public class gameState : MonoBehaviour {
         {            
             // Column is px % width and row is px / width in integer division; row 0 is the bottom
             // of the texture.
-            rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth),incY*((float)Mathf.Floor(px/targetWidth)));                    
+            rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth),incY*Mathf.Floor(px/targetWidth));                    
         }        
         result.SetPixels(rpixels,0);        
         result.Apply();        
