@@ -5,14 +5,14 @@ using DG.Tweening;
 
 public class BtnTextColorChange : MonoBehaviour
 {
-    Color intialcolor;
+    Color initialColor;
     public Color targetColor;
     // Use this for initialization
     void Start()
     {
         // Taken in Start, so a changeColor call before Start would make the target colour the one
         // restored later.
-        intialcolor = GetComponent<Text>().color;
+        initialColor = GetComponent<Text>().color;
         
     }
 
@@ -24,7 +24,7 @@ public class BtnTextColorChange : MonoBehaviour
 
     public void rollbackColor()
     {
-        GetComponent<Text>().color = intialcolor;
+        GetComponent<Text>().color = initialColor;
         
     }
 

@@ -12,17 +12,17 @@ public class PauseCurLvl : MonoBehaviour
         // The stored level name may hold letters; only its digits are kept, and when no digits
         // remain TryParse leaves the number at 0.
         string CurLevel = PlayerPrefs.GetString("Curlvl");
-        string new_str = Regex.Replace(CurLevel, "[^0-9]+", string.Empty);
-        int new_num = 0;
-        int.TryParse(new_str, out new_num);
+        string levelDigits = Regex.Replace(CurLevel, "[^0-9]+", string.Empty);
+        int levelNumber = 0;
+        int.TryParse(levelDigits, out levelNumber);
         // Language 0 selects English text; every other value selects Chinese.
         if (PlayerPrefs.GetInt("language") == 0)
         {
-            lvlText.text = "Level: " + new_num.ToString();
+            lvlText.text = "Level: " + levelNumber.ToString();
         }
         else
         {
-            lvlText.text = "关卡: " + new_num.ToString();
+            lvlText.text = "关卡: " + levelNumber.ToString();
         }
     }
 }

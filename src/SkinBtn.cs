@@ -41,8 +41,8 @@ public class SkinBtn : MonoBehaviour
         // makes skin 0 owned. Example: a mask of 5 owns skins 0 and 2.
         if(((PlayerPrefs.GetInt("SkinBtnLockState", 1)>>_clickedSkinBtnIndex) % 2) == 0)
         {
-            int _coinsInPossion = PlayerPrefs.GetInt("CoinsNum");
-            if(_clickedSkinPrice <= _coinsInPossion)
+            int _coinsInPossession = PlayerPrefs.GetInt("CoinsNum");
+            if(_clickedSkinPrice <= _coinsInPossession)
             {
                 //消费金币
                 if (CostCoinEvent != null)

@@ -110,19 +110,19 @@ public class gameState : MonoBehaviour {
     /// </summary>
     public Rect translateRect(RectTransform rectT)
     {       
-        float tew = rectT.rect.width * canvas.scaleFactor;
-        float teh = rectT.rect.height * canvas.scaleFactor;
-        float tewhalf= Screen.width * 0.5f;
-        float tehhalf = Screen.height * 0.5f;
-        float cacu1 = tewhalf - tew * 0.5f;
-        float cacu2 = tehhalf - teh * 0.5f;
-        Rect rectu = new Rect{
-            x = cacu1,
-            y = cacu2,
-            width = tew,
-            height = teh,
+        float width = rectT.rect.width * canvas.scaleFactor;
+        float height = rectT.rect.height * canvas.scaleFactor;
+        float halfScreenWidth= Screen.width * 0.5f;
+        float halfScreenHeight = Screen.height * 0.5f;
+        float left = halfScreenWidth - width * 0.5f;
+        float bottom = halfScreenHeight - height * 0.5f;
+        Rect rect = new Rect{
+            x = left,
+            y = bottom,
+            width = width,
+            height = height,
         };
-        return rectu;
+        return rect;
     }
 
     public void takeSS(){
@@ -157,18 +157,18 @@ public class gameState : MonoBehaviour {
         rotation = rotation / Mathf.PI * 180;
         float oU = oldOrigin.x;
         float oV = oldOrigin.y;
-        Vector2 newOrign;
+        Vector2 newOrigin;
         if (oU >= 0)
         {
-            newOrign = new Vector2(-oV, oU);
+            newOrigin = new Vector2(-oV, oU);
             heart.transform.eulerAngles = new Vector3(0,0,rotation);
         }
         else
         {
-            newOrign = new Vector2(oV, -oU);
+            newOrigin = new Vector2(oV, -oU);
             heart.transform.eulerAngles = new Vector3(0, 0, rotation + 180);
         }
-        var middle = 0.8f * newOrign + center;
+        var middle = 0.8f * newOrigin + center;
         heart.transform.position = new Vector3(middle.x, middle.y, -5f);
     }
 

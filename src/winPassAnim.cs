@@ -8,15 +8,15 @@ public class winPassAnim : MonoBehaviour
 
     void OnEnable()
     {
-        GameMessager.GameWinEvent += palyAnim;
+        GameMessager.GameWinEvent += playAnim;
     }
 
     void OnDisable()
     {
-        GameMessager.GameWinEvent -= palyAnim;
+        GameMessager.GameWinEvent -= playAnim;
     }
 
-    private void palyAnim()
+    private void playAnim()
     {
         // The image starts fully transparent so it does not show before the delayed animation
         // begins.
